@@ -29,6 +29,7 @@ public partial class AyudaWindow : Window
         FooterVersion.Text = Launcher.Version;
         ChkHideCacheFiles.IsChecked = SelfProtection.AreHidden();
         ChkUpdates.IsChecked = _settings.CheckUpdatesOnStart;
+        ChkImportTeclas.IsChecked = settings.ImportKeystrokes;
         CmbLanguage.ItemsSource = Loc.Idiomas.Select(i => i.Display).ToList();
         var (_, _, display) = Loc.Idiomas.FirstOrDefault(i => i.Code == _settings.Language, Loc.Idiomas[0]);
         CmbLanguage.SelectedItem = display;
@@ -126,23 +127,5 @@ public partial class AyudaWindow : Window
         }
     }
 
-    private void Cerrar_Click(object sender, RoutedEventArgs e) => Close();
-}
-
-// ===================================================================
-// ACERCA DE
-// ===================================================================
-public partial class AcercaWindow : Window
-{
-    public AcercaWindow()
-    {
-        InitializeComponent();
-        FooterVersion.Text = Launcher.Version;
-    }
-    private void Link_RequestNavigate(object sender, RequestNavigateEventArgs e)
-    {
-        Launcher.OpenUrl(e.Uri.AbsoluteUri);
-        e.Handled = true;
-    }
     private void Cerrar_Click(object sender, RoutedEventArgs e) => Close();
 }

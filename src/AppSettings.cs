@@ -4,7 +4,7 @@ using System.Text.Json;
 namespace TotalStl3mfViewer;
 
 /// <summary>Preferencias persistentes del visor (carpeta, tamaño de miniaturas, tema).</summary>
-public class AppSettings
+public partial class AppSettings
 {
     public string LastFolder { get; set; }
     public double ThumbSize { get; set; } = 190;

@@ -285,7 +285,7 @@ namespace TotalStl3mfViewer
             if (dlg.ShowDialog() != true) return;
             var archivo = System.IO.Path.Combine(dlg.FolderName,
                 $"TotalSTL_{_group.FolderName}_{DateTime.Now:yyyyMMdd_HHmm}.pdf");
-            StatusText.Text = Loc.T("");
+            StatusText.Text = Loc.T("St_GenPdf");
             try
             {
                 await System.Threading.Tasks.Task.Yield();   // que el cursor se muestre ocupado

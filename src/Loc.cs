@@ -107,7 +107,7 @@ public static class Loc
 
     /// <summary>Idiomas disponibles (código interno, código de cultura y nombre nativo —
     /// cada nombre se escribe en SU PROPIO idioma, convención estándar de selectores de idioma).</summary>
-    public static readonly (AppLang Lang, string Code, string Native)[] Idiomas =
+    public static readonly (AppLang Lang, string Code, string Display)[] Idiomas =
     {
         (AppLang.es, "es", "Español"), (AppLang.en, "en", "English"),
         (AppLang.fr, "fr", "Français"), (AppLang.zh, "zh", "中文"),
@@ -1733,6 +1733,40 @@ public static class Loc
             "フォルダを自分自身の中に移動できません。",
             "Bir klasörü kendi içine taşıyamazsın.",
             "Du kan inte flytta en mapp in i sig själv."),
+
+        // -------- Ayuda: buscar actualizaciones y ocultar los archivos de la app --------
+        ["Update_Verificando"] = A(
+            "Buscando actualizaciones…",
+            "Checking for updates…",
+            "Recherche de mises à jour…",
+            "正在检查更新…",
+            "更新を確認しています…",
+            "Güncellemeler denetleniyor…",
+            "Söker efter uppdateringar…"),
+        ["Update_AlDia"] = A(
+            "Ya tenés la última versión ✅",
+            "You already have the latest version ✅",
+            "Vous avez déjà la dernière version ✅",
+            "已是最新版本 ✅",
+            "最新バージョンです ✅",
+            "En son sürümü kullanıyorsunuz ✅",
+            "Du har redan den senaste versionen ✅"),
+        ["Update_Error"] = A(
+            "No pude buscar actualizaciones. Revisá tu conexión.",
+            "Could not check for updates. Check your connection.",
+            "Impossible de rechercher des mises à jour. Vérifiez votre connexion.",
+            "无法检查更新。请检查网络连接。",
+            "更新を確認できませんでした。接続を確認してください。",
+            "Güncellemeler denetlenemedi. Bağlantınızı kontrol edin.",
+            "Kunde inte söka efter uppdateringar. Kontrollera anslutningen."),
+        ["Ajustes_OcultarError"] = A(
+            "No pude cambiar la visibilidad de los archivos de la app.",
+            "Could not change the visibility of the app's files.",
+            "Impossible de modifier la visibilité des fichiers de l'application.",
+            "无法更改应用文件的可见性。",
+            "アプリのファイルの表示を変更できませんでした。",
+            "Uygulama dosyalarının görünürlüğü değiştirilemedi.",
+            "Kunde inte ändra synligheten för appens filer."),
 
         // -------- Lang_Reiniciar: confirmar antes de reiniciar al cambiar idioma --------
         ["Lang_Reiniciar"] = A(

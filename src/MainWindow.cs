@@ -1204,7 +1204,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private void ComprarConfig_Click(object sender, RoutedEventArgs e)
     {
-        var dlg = new InputWindow(Loc.T("Dlg_Shop_Titulo"), Loc.T(""), _settings.ShopUrl ?? "", true)
+        var dlg = new InputWindow(Loc.T("Dlg_Shop_Titulo"), Loc.T("Dlg_Shop_Msg"), _settings.ShopUrl ?? "", true)
         { Owner = this };
         if (dlg.ShowDialog() == true)
         {
@@ -1346,7 +1346,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         if (dlg.ShowDialog() != true) return;
 
         var file = Path.Combine(dlg.FolderName, $"TotalSTL_Miniaturas_{DateTime.Now:yyyyMMdd_HHmm}.pdf");
-        StatusText.Text = Loc.T("");
+        StatusText.Text = Loc.T("St_GenPdf");
         try
         {
             await Task.Yield();

@@ -40,12 +40,12 @@ public class ZipNavCard
     /// <summary>Visible solo en la tarjeta "atrás" del propio .zip.</summary>
     public bool ShowTypeBadge => TypeLabel.Length > 0;
 
-    public ZipNavCard(string zipPath, string internalDir, bool isZipRoot, string displayName,
+    public ZipNavCard(string zipPath, string internalDir, bool isRoot, string displayName,
                       string relativeDir, int count, DateTime modified)
     {
         ZipPath = zipPath;
         InternalDir = internalDir;
-        IsZipRoot = isZipRoot;
+        IsZipRoot = isRoot;
         DisplayName = displayName;
         RelativeDir = relativeDir;
         Count = count;
