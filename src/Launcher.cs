@@ -24,6 +24,8 @@ namespace TotalStl3mfViewer
 
         /// <summary>Sitio de Total STL + 3MF Viewer.</summary>
         public const string SitioWeb = "https://vendor-site.example";
+        /// <summary>JSON con la última versión publicada (version, url, notes), para buscar actualizaciones.</summary>
+        public const string UltimaVersion = "https://vendor-site.example/releases/latest.json";
         /// <summary>Tienda de insumos para impresión 3D (filamentos).</summary>
         public const string ComprarInsumos = "https://vendor-shop.example/impresion-3d";
         /// <summary>Sitio de la gama ValsaZo.</summary>

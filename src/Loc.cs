@@ -1767,6 +1767,15 @@ public static class Loc
             "アプリのファイルの表示を変更できませんでした。",
             "Uygulama dosyalarının görünürlüğü değiştirilemedi.",
             "Kunde inte ändra synligheten för appens filer."),
+        ["Update_Disponible"] = A(
+            "Hay una nueva versión disponible: {0}",
+            "A new version is available: {0}",
+            "Une nouvelle version est disponible : {0}",
+            "有新版本可用：{0}",
+            "新しいバージョンがあります: {0}",
+            "Yeni bir sürüm mevcut: {0}",
+            "En ny version finns tillgänglig: {0}"),
+        ["Update_Descargar"] = A("Descargar", "Download", "Télécharger", "下载", "ダウンロード", "İndir", "Ladda ner"),
 
         // -------- Lang_Reiniciar: confirmar antes de reiniciar al cambiar idioma --------
         ["Lang_Reiniciar"] = A(

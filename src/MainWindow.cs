@@ -163,6 +163,27 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         {
             UpdateEmptyState();
         }
+        await CheckUpdatesOnStartAsync(); // después del escaneo, para no demorarlo
+    }
+
+    /// <summary>
+    /// Si está activado en Ayuda, busca en silencio una versión nueva y la muestra una sola vez
+    /// (la guarda en NewsIgnoredVersion).
+    /// </summary>
+    private async Task CheckUpdatesOnStartAsync()
+    {
+        if (!_settings.CheckUpdatesOnStart) return;
+        ReleaseInfo latest;
+        try
+        {
+            var res = await Releases.CheckAsync();
+            if (!res.HasUpdate || res.Latest.Version == _settings.NewsIgnoredVersion) return;
+            latest = res.Latest;
+        }
+        catch { return; } // sin conexión o JSON inválido: nada que mostrar
+        new UpdateWindow(latest) { Owner = this }.ShowDialog();
+        _settings.NewsIgnoredVersion = latest.Version;
+        SaveSettings();
     }
 
     // ===================================================================
