@@ -184,7 +184,7 @@ public static class WebExporter
         return sb.ToString();
     }
 
-    private static void SavePng(BitmapSource? src, string path)
+    internal static void SavePng(BitmapSource? src, string path)
     {
         // A missing thumbnail is skipped silently rather than failing the whole export.
         if (src == null) return;
