@@ -149,7 +149,7 @@ public static class WebExporter
     }
 
     /// <summary>Nombre de la carpeta visible de un modelo (o carpeta dentro del ZIP).</summary>
-    private static string FolderNameOf(StlItem item)
+    internal static string FolderNameOf(StlItem item)
     {
         // Inside a ZIP the relative directory is already the visible folder name; on disk it is
         // the last segment of the model's directory.
