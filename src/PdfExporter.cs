@@ -35,10 +35,7 @@ public static class PdfExporter
         var gray = new XSolidBrush(XColor.FromArgb(110, 110, 110));
 
         // Mismo agrupado y orden que WebExporter: carpeta mas reciente primero.
-        var groups = items.GroupBy(i => i.GroupKey)
-            .Select(g => g.OrderByDescending(i => i.Modified).ToList())
-            .OrderByDescending(list => list.Max(i => i.Modified))
-            .ToList();
+        var groups = WebExporter.GroupByFolder(items);
 
         using var document = new PdfDocument();
         PdfPage page = null!;
@@ -102,13 +99,11 @@ public static class PdfExporter
         document.Save(file);
     }
 
-    /// <summary>Dibuja la miniatura (PNG, como WebExporter.SavePng) centrada en la celda, sin deformarla.</summary>
+    /// <summary>Dibuja la miniatura (PNG, con WebExporter.WritePng) centrada en la celda, sin deformarla.</summary>
     private static void DrawThumb(XGraphics gfx, BitmapSource src, XRect box)
     {
-        var encoder = new PngBitmapEncoder();
-        encoder.Frames.Add(BitmapFrame.Create(src));
         using var stream = new MemoryStream();
-        encoder.Save(stream);
+        WebExporter.WritePng(src, stream);
         stream.Position = 0;
         using XImage img = XImage.FromStream(stream);
 

@@ -39,10 +39,7 @@ public static class WebExporter
         }
 
         // --- Agrupar los modelos por carpeta ------------------------------
-        var groups = items.GroupBy(i => i.GroupKey)
-            .Select(g => g.OrderByDescending(i => i.Modified).ToList())
-            .OrderByDescending(list => list.Max(i => i.Modified))
-            .ToList();
+        var groups = GroupByFolder(items);
 
         var sb = new StringBuilder();          // tarjetas del catalogo (inicial)
         var groupsJs = new StringBuilder();    // datos de cada grupo para el modal
@@ -148,6 +145,13 @@ public static class WebExporter
       </div>";
     }
 
+    /// <summary>Modelos agrupados por carpeta (GroupKey), el más nuevo primero; la carpeta más reciente primero.</summary>
+    internal static List<List<StlItem>> GroupByFolder(List<StlItem> items) =>
+        items.GroupBy(i => i.GroupKey)
+            .Select(g => g.OrderByDescending(i => i.Modified).ToList())
+            .OrderByDescending(list => list.Max(i => i.Modified))
+            .ToList();
+
     /// <summary>Nombre de la carpeta visible de un modelo (o carpeta dentro del ZIP).</summary>
     internal static string FolderNameOf(StlItem item)
     {
@@ -188,9 +192,14 @@ public static class WebExporter
     {
         // A missing thumbnail is skipped silently rather than failing the whole export.
         if (src == null) return;
+        using var stream = File.Create(path);
+        WritePng(src, stream);
+    }
+
+    internal static void WritePng(BitmapSource src, Stream stream)
+    {
         var encoder = new PngBitmapEncoder();
         encoder.Frames.Add(BitmapFrame.Create(src));
-        using var stream = File.Create(path);
         encoder.Save(stream);
     }
 
