@@ -27,7 +27,8 @@ namespace HelixToolkit.Wpf
                 UpDirection = new Vector3D(0, 0, 1),
             };
             Viewport = new Viewport3D { Camera = _camera, ClipToBounds = true };
-            Content = Viewport;
+            // The transparent Border takes mouse hits over the whole area, not only on triangles.
+            Content = new Border { Background = Brushes.Transparent, Child = Viewport };
             Loaded += (s, e) =>
             {
                 if (ZoomExtentsWhenLoaded) ZoomExtents(0);
@@ -79,10 +80,10 @@ namespace HelixToolkit.Wpf
             double radius = 0.5 * new Vector3D(bounds.SizeX, bounds.SizeY, bounds.SizeZ).Length;
             if (radius <= 0) radius = 1;
 
-            // FieldOfView is horizontal; a view taller than wide has the narrower vertical angle.
+            // FieldOfView is horizontal; a view wider than tall has the narrower vertical angle.
             double half = _camera.FieldOfView * Math.PI / 360.0;
             double w = Viewport.ActualWidth, h = Viewport.ActualHeight;
-            if (w > 0 && h > 0 && h > w) half = Math.Atan(Math.Tan(half) * w / h);
+            if (w > 0 && h > 0 && w > h) half = Math.Atan(Math.Tan(half) * h / w);
             double distance = radius / Math.Sin(half);
 
             Vector3D dir = _camera.LookDirection;
