@@ -148,6 +148,8 @@ namespace TotalStl3mfViewer
             if (item is null) return;
             var win = new ZoomWindow(item, () =>
             {
+                // "Solo miniatura": el archivo sigue, solo se vuelve a generar la miniatura
+                if (item.SourceExists) { _ = GenerateMissingThumbsAsync(); return; }
                 _group.Items.Remove(item);
                 _onItemDeleted?.Invoke(item);
                 SubtituloText.Text = Loc.F("Folder_Subtitulo", _group.Count, _group.SizeText);

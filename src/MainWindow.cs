@@ -195,6 +195,8 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         _cts = new CancellationTokenSource();
         var ct = _cts.Token;
 
+        _onlyFavorites = false;
+        UpdateFavFilterButton();
         FolderPathText.Text = folder;
         FolderPathText.Foreground = (Brush)FindResource("TextoPrimario");
         AddRecentFolder(folder);
@@ -353,6 +355,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private async Task ReloadCurrentAsync()
     {
+        if (_onlyFavorites) { await ShowFavoritesAsync(); return; }
         _cts?.Cancel();
         _cts = new CancellationTokenSource();
         await LoadViewAsync(_cts.Token);
@@ -491,6 +494,9 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         if (obj is ZipNavCard z)
             return z.DisplayName.Contains(_searchText, StringComparison.OrdinalIgnoreCase)
                 || z.RelativeDir.Contains(_searchText, StringComparison.OrdinalIgnoreCase);
+        if (obj is DiskNavCard d)
+            return d.DisplayName.Contains(_searchText, StringComparison.OrdinalIgnoreCase)
+                || d.RelativeDir.Contains(_searchText, StringComparison.OrdinalIgnoreCase);
         return false;
     }
 

@@ -88,19 +88,21 @@ public static class SelfTest
 
     /// <summary>
     /// Renders each item at 320 px, writes "name: ok|failed" per model plus the totals and, with
-    /// outDir, saves each thumbnail as PNG. True when every model rendered.
+    /// outDir, saves each thumbnail as PNG, numbered by position (0007_name.png) so equal names
+    /// don't overwrite each other. True when every model rendered.
     /// </summary>
     private static async Task<bool> RenderAllAsync(List<StlItem> items, string? outDir, StringBuilder sb)
     {
         var dispatcher = Application.Current.Dispatcher;
         if (outDir != null) Directory.CreateDirectory(outDir);
-        int failed = 0;
+        int failed = 0, n = 0;
         foreach (var item in items)
         {
             var img = await StlThumbnailRenderer.GetThumbnailAsync(item, 320, dispatcher, CancellationToken.None) as BitmapSource;
             if (img == null) failed++;
             else if (outDir != null)
-                WebExporter.SavePng(img, Path.Combine(outDir, Path.GetFileNameWithoutExtension(item.FileName) + ".png"));
+                WebExporter.SavePng(img, Path.Combine(outDir, $"{n:D4}_{Path.GetFileNameWithoutExtension(item.FileName)}.png"));
+            n++;
             sb.AppendLine($"{item.FileName}: {(img == null ? "failed" : "ok")}");
         }
         sb.AppendLine($"total={items.Count} ok={items.Count - failed} failed={failed}");
