@@ -24,6 +24,8 @@ public partial class AyudaWindow : Window
     public AyudaWindow(AppSettings settings, Action onSettingsChanged)
     {
         InitializeComponent();
+        // Nunca más alta que la pantalla: la guía se desplaza con el ScrollViewer.
+        MaxHeight = SystemParameters.WorkArea.Height;
         _settings = settings;
         _onSettingsChanged = onSettingsChanged;
         FooterVersion.Text = Launcher.Version;

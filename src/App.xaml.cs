@@ -22,6 +22,8 @@ public partial class App : Application
         UserData.Load();
         // Idioma antes de crear la ventana para que toda la UI nazca traducida.
         Loc.SetLanguage(AppSettings.Load().Language);
+        // Cada fila de Loc va a los recursos bajo su key: la XAML la lee con {DynamicResource Key}.
+        foreach (var key in Loc.Keys) Resources[key] = Loc.T(key);
 
         // Modo de prueba automatizada (headless). No monta UI.
         if (e.Args.Length >= 1 && e.Args[0] == "--selftest")

@@ -99,6 +99,9 @@ public static class Loc
         catch { return T(key); } // formato mal armado: mejor mostrar el texto crudo que crashear
     }
 
+    /// <summary>Todas las keys del catálogo (App las pone en los recursos para la XAML).</summary>
+    public static IEnumerable<string> Keys => S.Keys;
+
     /// <summary>Pluralización mínima: "1 modelo" vs "{n} modelos".</summary>
     public static string Modelos(int n) => n == 1 ? T("Cnt_Modelo") : F("Cnt_Modelos", n);
 
@@ -1776,6 +1779,30 @@ public static class Loc
             "Yeni bir sürüm mevcut: {0}",
             "En ny version finns tillgänglig: {0}"),
         ["Update_Descargar"] = A("Descargar", "Download", "Télécharger", "下载", "ダウンロード", "İndir", "Ladda ner"),
+        ["Update_Buscar"] = A(
+            "Buscar actualizaciones",
+            "Check for updates",
+            "Rechercher des mises à jour",
+            "检查更新",
+            "更新を確認",
+            "Güncellemeleri denetle",
+            "Sök efter uppdateringar"),
+        ["Update_AlAbrir"] = A(
+            "Revisar actualizaciones al abrir la app",
+            "Check for updates when the app opens",
+            "Rechercher des mises à jour à l'ouverture de l'application",
+            "打开应用时检查更新",
+            "アプリ起動時に更新を確認",
+            "Uygulama açılırken güncellemeleri denetle",
+            "Sök efter uppdateringar när appen öppnas"),
+        ["Ajustes_Ocultar"] = A(
+            "Ocultar los archivos de la app",
+            "Hide the app's files",
+            "Masquer les fichiers de l'application",
+            "隐藏应用的文件",
+            "アプリのファイルを隠す",
+            "Uygulama dosyalarını gizle",
+            "Dölj appens filer"),
 
         // -------- Lang_Reiniciar: confirmar antes de reiniciar al cambiar idioma --------
         ["Lang_Reiniciar"] = A(

@@ -1204,12 +1204,12 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         if (WindowState == WindowState.Maximized)
         {
             MaxRestoreButton.Content = "\uE923";
-            MaxRestoreButton.ToolTip = "Restaurar";
+            MaxRestoreButton.ToolTip = Loc.T("Tip_MaxRestore");
         }
         else
         {
             MaxRestoreButton.Content = "\uE922";
-            MaxRestoreButton.ToolTip = "Maximizar";
+            MaxRestoreButton.ToolTip = Loc.T("Tip_MaxRestore");
         }
     }
 

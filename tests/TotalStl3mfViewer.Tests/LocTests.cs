@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace TotalStl3mfViewer.Tests;
 
@@ -28,6 +29,22 @@ public class LocTests : IDisposable
     {
         Assert.Equal("Generando miniaturas… 3/10", Loc.F("St_Generando", 3, 10));
         Assert.Equal("Generando miniaturas… {0}/{1}", Loc.F("St_Generando", 3));
+    }
+
+    [Fact]
+    public void XamlDynamicResources_NameLocRowsOrThemeBrushes()
+    {
+        var brushes = new HashSet<string> { "Fondo", "FondoBarra", "Tarjeta", "TarjetaHover", "Borde",
+            "MiniaturaFondo", "TextoPrimario", "TextoSecundario", "Verde", "Dorado" };
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "src", "App.xaml"))) dir = dir.Parent!;
+        var unknown = Directory.GetFiles(Path.Combine(dir.FullName, "src"), "*.xaml")
+            .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"\{DynamicResource (\w+)\}")
+                .Select(m => m.Groups[1].Value)
+                .Where(k => !brushes.Contains(k) && Loc.T(k) == k)
+                .Select(k => Path.GetFileName(f) + ": " + k))
+            .ToList();
+        Assert.Empty(unknown);
     }
 
     [Theory]
