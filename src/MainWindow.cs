@@ -1204,12 +1204,10 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         if (WindowState == WindowState.Maximized)
         {
             MaxRestoreButton.Content = "\uE923";
-            MaxRestoreButton.ToolTip = Loc.T("Tip_MaxRestore");
         }
         else
         {
             MaxRestoreButton.Content = "\uE922";
-            MaxRestoreButton.ToolTip = Loc.T("Tip_MaxRestore");
         }
     }
 
