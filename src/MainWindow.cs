@@ -636,11 +636,11 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         {
             try
             {
-                int sep = path.IndexOf('!');
+                int sep = path.IndexOf(".zip!", StringComparison.OrdinalIgnoreCase);
                 if (sep > 0) // entrada dentro de un ZIP: "ruta.zip!entrada.stl"
                 {
-                    var zip = path.Substring(0, sep);
-                    var entryName = path.Substring(sep + 1);
+                    var zip = path.Substring(0, sep + 4);
+                    var entryName = path.Substring(sep + 5);
                     if (!File.Exists(zip)) continue;
                     using var z = ZipFile.OpenRead(zip);
                     var entry = z.GetEntry(entryName)
