@@ -13,7 +13,7 @@ using Panel = System.Windows.Controls.Panel;
 namespace TotalStl3mfViewer;
 
 // ===================================================================
-// AYUDA: guía de uso paso a paso + ajustes (idioma / visibilidad del icono .3gp_cache)
+// AYUDA: guía de uso paso a paso + ajustes (idioma / visibilidad de los archivos de la app)
 // ===================================================================
 public partial class AyudaWindow : Window
 {
