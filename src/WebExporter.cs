@@ -90,7 +90,7 @@ public static class WebExporter
             for (int k = 0; k < list.Count; k++)
             {
                 StlItem it = list[k];
-                string msg = Uri.EscapeDataString("Hola estoy usando Total STL + 3MF Viewer, quiero hacer una consulta sobre " + it.FileName);
+                string msg = Uri.EscapeDataString(Launcher.WhatsAppMensaje + it.FileName);
                 string waCard = "https://wa.me/5490000000000?text=" + msg;
                 // Commas go only between entries so the emitted array stays valid for the script
                 // that reads it.
@@ -114,7 +114,7 @@ public static class WebExporter
         }
 
         string waHeader = "https://wa.me/5490000000000?text=" +
-            Uri.EscapeDataString("Hola, quiero 1) hacer una consulta sobre un producto o servicio, o 2) informar una falla en la aplicación. Elige 1 o 2 para iniciar.");
+            Uri.EscapeDataString(Launcher.WhatsAppContacto);
 
         // The groups object is always wrapped in braces, so with no multi-model folders the page
         // still gets an empty object and openGroup simply finds nothing.
@@ -132,7 +132,7 @@ public static class WebExporter
         string fn = WebUtility.HtmlEncode(it.FileName);
         string rel = WebUtility.HtmlEncode(it.RelativeDir);
         string searchable = WebUtility.HtmlEncode((it.FileName + " " + it.RelativeDir).ToLowerInvariant());
-        string msg = Uri.EscapeDataString("Hola estoy usando Total STL + 3MF Viewer, quiero hacer una consulta sobre " + it.FileName);
+        string msg = Uri.EscapeDataString(Launcher.WhatsAppMensaje + it.FileName);
         string wa = "https://wa.me/5490000000000?text=" + msg;
 
         return $@"
