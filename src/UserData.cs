@@ -63,7 +63,7 @@ namespace TotalStl3mfViewer
             catch { /* datos secundarios: si falla no relanzamos */ }
         }
 
-        // ---------- Favoritos (clave estable: ruta del archivo o "zip::entrada") ----------
+        // ---------- Favoritos (clave estable: ruta del archivo o "ruta.zip!entrada") ----------
 
         public static bool IsFavorite(string key)
         {
