@@ -586,7 +586,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
     }
 
     // ===================================================================
-    // EQUIPO: FILTRO DE FAVORITOS (★ Equipo)
+    // FILTRO DE FAVORITOS
     // ===================================================================
     private async void FavFilter_Click(object sender, RoutedEventArgs e)
     {
@@ -679,7 +679,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
     }
 
     // ===================================================================
-    // COMPARTIR: CONVERSOR 3MF → STL
+    // CONVERSOR 3MF → STL
     // ===================================================================
     private void Convert_Click(object sender, RoutedEventArgs e)
     {
@@ -689,7 +689,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
     }
 
     // ===================================================================
-    // EQUIPO: EMOJI PERSONALIZADO POR CARPETA
+    // EMOJI PERSONALIZADO POR CARPETA
     // ===================================================================
     private async void MenuCambiarIconoDisk_Click(object sender, RoutedEventArgs e)
     {
@@ -1307,7 +1307,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
     }
 
     // ===================================================================
-    // EQUIPO (licencia): estado e info rápida
+    // LICENCIA: estado e info rápida
     // ===================================================================
     private void UpdateLicenseStatus()
     {
